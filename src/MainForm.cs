@@ -622,15 +622,15 @@ namespace App.Interop
 
 			//-------------- iniファイルにてに移動/リサイズ ------------------
 			IniFile			oDb = new IniFile("./KML2PMF.ini");
-			if( oDb.dbDecode("WindowInfo", "set") == "1" )
+			if( oDb.ReadString("WindowInfo", "set") == "1" )
 			{
-				this.Bounds = new Rectangle(int.Parse(oDb.dbDecode("WindowInfo", "px")),
-											int.Parse(oDb.dbDecode("WindowInfo", "py")),
-											int.Parse(oDb.dbDecode("WindowInfo", "sx")),
-											int.Parse(oDb.dbDecode("WindowInfo", "sy"))
+				this.Bounds = new Rectangle(int.Parse(oDb.ReadString("WindowInfo", "px")),
+											int.Parse(oDb.ReadString("WindowInfo", "py")),
+											int.Parse(oDb.ReadString("WindowInfo", "sx")),
+											int.Parse(oDb.ReadString("WindowInfo", "sy"))
 											);
 
-				splitContainer1.SplitterDistance = int.Parse(oDb.dbDecode("WindowInfo", "split"));
+				splitContainer1.SplitterDistance = int.Parse(oDb.ReadString("WindowInfo", "split"));
 			}
 
 			//------------- ユーザ設定初期化 ------------------
@@ -655,12 +655,12 @@ namespace App.Interop
 			// ---------------- 自ウィンドウの設定情報をiniファイルに保存する --------------------
 			IniFile			oDb = new IniFile("./KML2PMF.ini");
 
-			oDb.dbEncode("WindowInfo", 	"set", "1");
-			oDb.dbEncode("WindowInfo", 	"px", this.Bounds.X.ToString());
-			oDb.dbEncode("WindowInfo", 	"py", this.Bounds.Y.ToString());
-			oDb.dbEncode("WindowInfo", 	"sx", this.Bounds.Width.ToString());
-			oDb.dbEncode("WindowInfo", 	"sy", this.Bounds.Height.ToString());
-			oDb.dbEncode("WindowInfo", 	"split", this.splitContainer1.SplitterDistance.ToString());
+			oDb.WriteValue("WindowInfo", 	"set", "1");
+			oDb.WriteValue("WindowInfo", 	"px", this.Bounds.X.ToString());
+			oDb.WriteValue("WindowInfo", 	"py", this.Bounds.Y.ToString());
+			oDb.WriteValue("WindowInfo", 	"sx", this.Bounds.Width.ToString());
+			oDb.WriteValue("WindowInfo", 	"sy", this.Bounds.Height.ToString());
+			oDb.WriteValue("WindowInfo", 	"split", this.splitContainer1.SplitterDistance.ToString());
 		}
 
 
@@ -745,8 +745,8 @@ namespace App.Interop
 			}
 
 			// ファイル保存する
-			PmfFile			oPmf = new PmfFile();
-			oPmf.pmfSave(pmfFilePath, oPmfList);
+			PmfConverter			oPmf = new PmfConverter();
+			oPmf.WritePmf(pmfFilePath, oPmfList);
 
 			toolStripStatusLabel_PMFPath.Text = System.IO.Path.GetFileName(pmfFilePath);
 
@@ -779,8 +779,8 @@ namespace App.Interop
 			}
 
 			// ファイル保存する
-			PmfFile			oPmf = new PmfFile();
-			oPmf.pmfSave(pmfFilePath, oPmfList);
+			PmfConverter			oPmf = new PmfConverter();
+			oPmf.WritePmf(pmfFilePath, oPmfList);
 
 			toolStripStatusLabel_PMFPath.Text = System.IO.Path.GetFileName(pmfFilePath);
 
@@ -801,7 +801,7 @@ namespace App.Interop
 		// バージョン表示
 		private void バージョン情報AToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			AboutForm		oAbout = new AboutForm();
+			AboutBox		oAbout = new AboutBox();
 			oAbout.ShowDialog();
 		}
 
@@ -885,10 +885,10 @@ namespace App.Interop
 
 			try
 			{
-				PositionParser	oMap = new PositionParser();
-				Hashtable	oReHash = oMap.convPosition("E" + strLongitude + " N" + strLatitude);
+				CoordinateConverter	oMap = new CoordinateConverter();
+				Hashtable	oReHash = oMap.ConvertDmsToDecimal("E" + strLongitude + " N" + strLatitude);
 
-				oReHash = oMap.convLatLonTextToXY(oReHash["PosText"].ToString());
+				oReHash = oMap.ConvertTokyoToWgs84(oReHash["PosText"].ToString());
 
 				IApplicationGE	oGE = new ApplicationGEClass();
 				CameraInfoGE	oCameraInfoGE = new CameraInfoGEClass();
@@ -1015,7 +1015,7 @@ namespace App.Interop
 			String		strCreateDate = sb1.ToString() + sb2.ToString(); 
 			String		strErrMsg = "";
 
-			PositionParser	oMap = new PositionParser();
+			CoordinateConverter	oMap = new CoordinateConverter();
 			int			i;
 			for(i=0; i<listViewKML.Items.Count; i++)
 			{
@@ -1027,9 +1027,9 @@ namespace App.Interop
 
 					try
 					{
-						Hashtable	oReHash = oMap.parsePosition("E" + strLon + " N" + strlat);
+						Hashtable	oReHash = oMap.ConvertWgs84ToTokyo("E" + strLon + " N" + strlat);
 
-						oReHash = oMap.parseLatLonText(oReHash["PosText"].ToString());
+						oReHash = oMap.ConvertDecimalToDms(oReHash["PosText"].ToString());
 
 						String	[]strWork = {
 											strName,					// 名称
@@ -1090,7 +1090,7 @@ namespace App.Interop
 			{
 				//---------- KML形式
 				KmlReader	oKml = new KmlReader();
-				ArrayList	oKmlList = oKml.kmlDecode(strFile);
+				ArrayList	oKmlList = oKml.LoadPlacemarks(strFile);
 
 				kmlFilePath = strFile;
 				toolStripStatusLabel_KMLPath.Text = System.IO.Path.GetFileName(strFile);
@@ -1130,8 +1130,8 @@ namespace App.Interop
 					pmfUpd = false;
 				}
 
-				PmfFile		oPmf = new PmfFile();
-				ArrayList	oPmfList = oPmf.pmfDecode(strFile);
+				PmfConverter		oPmf = new PmfConverter();
+				ArrayList	oPmfList = oPmf.ReadPlacemarks(strFile);
 
 				pmfFilePath = strFile;
 				toolStripStatusLabel_PMFPath.Text = System.IO.Path.GetFileName(strFile);
@@ -1143,20 +1143,20 @@ namespace App.Interop
 
 				for(int i=oPmfList.Count-1; i>=0; i--)
 				{
-					PmfEntry	oPmfRec = (PmfEntry)oPmfList[i];
+					PmfRecord	oPmfRec = (PmfRecord)oPmfList[i];
 
 					String	[]strWork = {
-											oPmfRec.pmName,			// 名称
-											oPmfRec.pmVoiceWord,	// ボイスワード
-											oPmfRec.pmMark,			// マーク
-											oPmfRec.pmSound,		// 音声
-											oPmfRec.pmDistance,		// 距離
-											oPmfRec.pmDirection,	// 方位
-											oPmfRec.pmMemo1,		// メモ１
-											oPmfRec.pmMemo2,		// メモ２
-											oPmfRec.pmTel,			// TEL
-											oPmfRec.pmAddress,		// 場所
-											oPmfRec.pmCreateDate,	// 登録日時
+											oPmfRec.Name,			// 名称
+											oPmfRec.Extra,	// ボイスワード
+											oPmfRec.Style,			// マーク
+											oPmfRec.Category,		// 音声
+											oPmfRec.Range,		// 距離
+											oPmfRec.Icon,	// 方位
+											oPmfRec.Tilt,		// メモ１
+											oPmfRec.Heading,		// メモ２
+											oPmfRec.Detail,			// TEL
+											oPmfRec.Fill,		// 場所
+											oPmfRec.Id,	// 登録日時
 											oPmfRec.Longitude.ToString(),	// 経度
 											oPmfRec.Latitude.ToString()		// 緯度
 										   };
@@ -1217,48 +1217,48 @@ namespace App.Interop
 		// データグリッドビュー（PMF）のデータ取得
 		private ArrayList pmfJobGrid()
 		{
-			PmfFile		oPmf		= new PmfFile();
+			PmfConverter		oPmf		= new PmfConverter();
 			ArrayList	oPmfList	= new ArrayList();
 			int			i;
 
 			// 下から1行目 -> 最終行までにゴミのいで、マイナス2を起点にします
             for(i=dataGridViewPMF.Rows.Count-2; i>=0; i--)
 			{
-				PmfEntry	oPmfRec = new PmfEntry();
+				PmfRecord	oPmfRec = new PmfRecord();
 
-				oPmfRec.pmName			= gdGetString(i, (int)pmfClmInf.PF_clmName);
-				oPmfRec.pmVoiceWord		= gdGetString(i, (int)pmfClmInf.PF_clmVoiceWord);
-				oPmfRec.pmMark			= gdGetString(i, (int)pmfClmInf.PF_clmMark);
-				oPmfRec.pmSound			= gdGetString(i, (int)pmfClmInf.PF_clmSound);
-				oPmfRec.pmDistance		= gdGetString(i, (int)pmfClmInf.PF_clmDistance);
-				oPmfRec.pmDirection		= gdGetString(i, (int)pmfClmInf.PF_clmDirection);
-				oPmfRec.pmMemo1			= gdGetString(i, (int)pmfClmInf.PF_clmMemo1);
-				oPmfRec.pmMemo2			= gdGetString(i, (int)pmfClmInf.PF_clmMemo2);
-				oPmfRec.pmTel			= gdGetString(i, (int)pmfClmInf.PF_clmTel);
-				oPmfRec.pmAddress		= gdGetString(i, (int)pmfClmInf.PF_clmAddress);
-				oPmfRec.pmCreateDate	= gdGetString(i, (int)pmfClmInf.PF_clmCreateDate);
+				oPmfRec.Name			= gdGetString(i, (int)pmfClmInf.PF_clmName);
+				oPmfRec.Extra		= gdGetString(i, (int)pmfClmInf.PF_clmVoiceWord);
+				oPmfRec.Style			= gdGetString(i, (int)pmfClmInf.PF_clmMark);
+				oPmfRec.Category			= gdGetString(i, (int)pmfClmInf.PF_clmSound);
+				oPmfRec.Range		= gdGetString(i, (int)pmfClmInf.PF_clmDistance);
+				oPmfRec.Icon		= gdGetString(i, (int)pmfClmInf.PF_clmDirection);
+				oPmfRec.Tilt			= gdGetString(i, (int)pmfClmInf.PF_clmMemo1);
+				oPmfRec.Heading			= gdGetString(i, (int)pmfClmInf.PF_clmMemo2);
+				oPmfRec.Detail			= gdGetString(i, (int)pmfClmInf.PF_clmTel);
+				oPmfRec.Fill		= gdGetString(i, (int)pmfClmInf.PF_clmAddress);
+				oPmfRec.Id	= gdGetString(i, (int)pmfClmInf.PF_clmCreateDate);
 				String	strLongitude	= gdGetString(i, (int)pmfClmInf.PF_clmLongitude);
 				String	strLatitude		= gdGetString(i, (int)pmfClmInf.PF_clmLatitude);
 
 				oPmfRec.Longitude		= ((strLongitude == "") ? 0 : double.Parse(strLongitude));
 				oPmfRec.Latitude		= ((strLatitude  == "") ? 0 : double.Parse(strLatitude));
 
-				if( oPmfRec.pmSound != "" )
+				if( oPmfRec.Category != "" )
 				{
-					oPmfRec.pmSoundText = dataGridViewPMF.Rows[i].Cells[(int)pmfClmInf.PF_clmSound].FormattedValue.ToString();
+					oPmfRec.Description = dataGridViewPMF.Rows[i].Cells[(int)pmfClmInf.PF_clmSound].FormattedValue.ToString();
 				}
 
 				//---------------------------- チェック
 				System.Text.RegularExpressions.Regex カタカナ完全一致
 					= new System.Text.RegularExpressions.Regex(@"^[ｦ-ﾟ]+$");
 
-				if( oPmfRec.pmVoiceWord != "" && !カタカナ完全一致.IsMatch(oPmfRec.pmVoiceWord) )
+				if( oPmfRec.Extra != "" && !カタカナ完全一致.IsMatch(oPmfRec.Extra) )
 				{
-					MessageBox.Show("「" + oPmfRec.pmName + "」のボイスワード\n\n" + oPmfRec.pmVoiceWord + "\n\n半角カナのみ入力可能です。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のボイスワード\n\n" + oPmfRec.Extra + "\n\n半角カナのみ入力可能です。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmfRec.pmName == "" )
+				else if( oPmfRec.Name == "" )
 				{
 					MessageBox.Show("名称は必須です。");
 					oPmfList.Clear();
@@ -1276,39 +1276,39 @@ namespace App.Interop
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.pfCountStrLen(oPmfRec.pmName) > 20 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Name) > 20 )
 				{
-					MessageBox.Show(oPmfRec.pmName+"\n\n名称は、全角/半角含めて20Bytesまでです。");
+					MessageBox.Show(oPmfRec.Name+"\n\n名称は、全角/半角含めて20Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.pfCountStrLen(oPmfRec.pmVoiceWord) > 20 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Extra) > 20 )
 				{
-					MessageBox.Show("「" + oPmfRec.pmName + "」のボイスワード\n\n" + oPmfRec.pmVoiceWord + "\n\n半角カナ20Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のボイスワード\n\n" + oPmfRec.Extra + "\n\n半角カナ20Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.pfCountStrLen(oPmfRec.pmMemo1) > 20 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Tilt) > 20 )
 				{
-					MessageBox.Show("「" + oPmfRec.pmName + "」のメモ１\n\n" + oPmfRec.pmMemo1 + "\n\n全角/半角含めて20Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のメモ１\n\n" + oPmfRec.Tilt + "\n\n全角/半角含めて20Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.pfCountStrLen(oPmfRec.pmMemo2) > 20 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Heading) > 20 )
 				{
-					MessageBox.Show("「" + oPmfRec.pmName + "」のメモ２\n\n" + oPmfRec.pmMemo2 + "\n\n全角/半角含めて20Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のメモ２\n\n" + oPmfRec.Heading + "\n\n全角/半角含めて20Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.pfCountStrLen(oPmfRec.pmTel) > 13 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Detail) > 13 )
 				{
-					MessageBox.Show("「" + oPmfRec.pmName + "」のTEL\n\n" + oPmfRec.pmTel + "\n\n半角13Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のTEL\n\n" + oPmfRec.Detail + "\n\n半角13Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.pfCountStrLen(oPmfRec.pmAddress) > 32 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Fill) > 32 )
 				{
-					MessageBox.Show("「" + oPmfRec.pmName + "」の場所\n\n" + oPmfRec.pmAddress + "\n\n全角/半角含めて32Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」の場所\n\n" + oPmfRec.Fill + "\n\n全角/半角含めて32Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}

@@ -1,0 +1,130 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using App.Interop;
+using Xunit;
+
+namespace KML2PMF.Tests
+{
+	/// <summary>
+	/// Starts MainForm as Program does, in a temporary working folder, and reaches its handlers.
+	/// </summary>
+	public sealed class FormDriver : IDisposable
+	{
+		public readonly string Folder;
+		public readonly MainForm Form;
+		private readonly string previousFolder;
+
+		public FormDriver(bool show = true)
+		{
+			previousFolder = Environment.CurrentDirectory;
+			Folder = Path.Combine(Path.GetTempPath(), "kml2pmf-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Folder);
+			Environment.CurrentDirectory = Folder;
+			Form = new MainForm();
+			if (show)
+			{
+				Form.Show();
+				Application.DoEvents();
+			}
+		}
+
+		public T Get<T>(string field)
+		{
+			return (T)typeof(MainForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+		}
+
+		public object Call(string method, params object[] args)
+		{
+			return typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args);
+		}
+
+		/// <summary>Runs a menu item's click handler as the user's click does.</summary>
+		public void Click(string menuItem)
+		{
+			Get<ToolStripMenuItem>(menuItem).PerformClick();
+			Application.DoEvents();
+		}
+
+		public void Drop(params string[] files)
+		{
+			DataObject data = new DataObject(DataFormats.FileDrop, files);
+			Call("Form_DragDrop", Form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+		}
+
+		public DataGridView Grid
+		{
+			get { return Get<DataGridView>("dataGridViewPMF"); }
+		}
+
+		public ListView List
+		{
+			get { return Get<ListView>("listViewKML"); }
+		}
+
+		public string Label(string name)
+		{
+			return Get<ToolStripStatusLabel>(name).Text;
+		}
+
+		public string File(string name, string text)
+		{
+			string path = Path.Combine(Folder, name);
+			System.IO.File.WriteAllText(path, text);
+			return path;
+		}
+
+		/// <summary>
+		/// Answers the next message box that the action opens with the given result, and tells whether one opened.
+		/// </summary>
+		public static bool AnswerMessageBox(DialogResult answer, Action action)
+		{
+			bool opened = false;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open.Modal)
+					{
+						opened = true;
+						timer.Stop();
+						open.DialogResult = answer;
+						open.Close();
+						return;
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			return opened;
+		}
+
+		public void Dispose()
+		{
+			if (!Form.IsDisposed)
+			{
+				Form.Close();
+				Form.Dispose();
+			}
+			Environment.CurrentDirectory = previousFolder;
+			try
+			{
+				Directory.Delete(Folder, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+	}
+}
