@@ -16,18 +16,15 @@ namespace KML2PMF.Tests
 		public readonly MainForm Form;
 		private readonly string previousFolder;
 
-		public FormDriver(bool show = true)
+		public FormDriver(string folder = null)
 		{
 			previousFolder = Environment.CurrentDirectory;
-			Folder = Path.Combine(Path.GetTempPath(), "kml2pmf-" + Guid.NewGuid().ToString("N"));
+			Folder = folder ?? Path.Combine(Path.GetTempPath(), "kml2pmf-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Folder);
 			Environment.CurrentDirectory = Folder;
 			Form = new MainForm();
-			if (show)
-			{
-				Form.Show();
-				Application.DoEvents();
-			}
+			Form.Show();
+			Application.DoEvents();
 		}
 
 		public T Get<T>(string field)
@@ -76,9 +73,10 @@ namespace KML2PMF.Tests
 		}
 
 		/// <summary>
-		/// Answers the next message box that the action opens with the given result, and tells whether one opened.
+		/// Hands the next modal window that the action opens (a message box or a dialog) to handle,
+		/// which must close it, and tells whether one opened.
 		/// </summary>
-		public static bool AnswerMessageBox(DialogResult answer, Action action)
+		public static bool OnModal(Action<Form> handle, Action action)
 		{
 			bool opened = false;
 			Timer timer = new Timer();
@@ -87,12 +85,11 @@ namespace KML2PMF.Tests
 			{
 				foreach (Form open in Application.OpenForms)
 				{
-					if (open.Modal)
+					if (open.Modal && open.Visible)
 					{
 						opened = true;
 						timer.Stop();
-						open.DialogResult = answer;
-						open.Close();
+						handle(open);
 						return;
 					}
 				}
@@ -108,6 +105,12 @@ namespace KML2PMF.Tests
 				timer.Dispose();
 			}
 			return opened;
+		}
+
+		/// <summary>Answers the next message box that the action opens.</summary>
+		public static bool Answer(DialogResult answer, Action action)
+		{
+			return OnModal(box => box.DialogResult = answer, action);
 		}
 
 		public void Dispose()
