@@ -386,10 +386,14 @@ namespace App.Interop
 			// Reads value as packed DDD.MMSSss. For 35.4012 it gives d 35, m 40, s 12 and
 			// hundredths 0, so su is "12.00" and fl is "035.401200". The three-digit degree field
 			// gives latitudes and longitudes the same width.
-			double degrees = System.Math.Floor(value);
-			double minutes = System.Math.Floor((value - degrees) * 100.0);
-			double seconds = System.Math.Floor(((value - degrees) - (minutes / 100.0)) * 10000.0);
-			double fraction = System.Math.Round((((value - degrees) - (minutes / 100.0)) - (seconds / 10000.0)) * 1000000.0);
+			// The value is first rounded to whole millionths, so that floating-point error cannot
+			// pull a floor one below: 135.3045 gives 30 minutes and 45 seconds, not 44 seconds with
+			// 100 hundredths.
+			double millionths = System.Math.Round(value * 1000000.0);
+			double degrees = System.Math.Floor(millionths / 1000000.0);
+			double minutes = System.Math.Floor(millionths / 10000.0) % 100.0;
+			double seconds = System.Math.Floor(millionths / 100.0) % 100.0;
+			double fraction = millionths % 100.0;
 			StringBuilder buffer = new StringBuilder();
 			NativeFormat.swprintf(buffer, "%02d.%02d", (int)seconds, (int)fraction);
 			string secondsText = buffer.ToString();
