@@ -52,14 +52,14 @@ namespace App.Interop
 			double shiftY = 507.0;
 			double shiftZ = 681.0;
 			System.Collections.Hashtable result;
-			// The E and N strings are parsed as doubles and passed as longitude and latitude in
-			// degrees, with a fixed ellipsoidal height of 600 metres.
-			result = this.GeodeticToCartesian(double.Parse(position["E"].ToString()), double.Parse(position["N"].ToString()), 600.0, tokyoRadius, tokyoEccentricity);
+			// The packed E and N strings are turned into decimal degrees and passed as longitude and
+			// latitude, with a fixed ellipsoidal height of 600 metres.
+			result = this.GeodeticToCartesian(this.DmsToDecimal(double.Parse(position["E"].ToString())), this.DmsToDecimal(double.Parse(position["N"].ToString())), 600.0, tokyoRadius, tokyoEccentricity);
 			// The shifted point is turned back into longitude "LO" and latitude "LI" on the target
-			// ellipsoid; the height "HI" is ignored.
+			// ellipsoid; the height "HI" is ignored. Both are packed again as degree.minutesseconds.
 			result = this.CartesianToGeodetic(double.Parse(result["x"].ToString()) + shiftX, double.Parse(result["y"].ToString()) + shiftY, double.Parse(result["z"].ToString()) + shiftZ, wgsRadius, wgsEccentricity);
-			double longitude = double.Parse(result["LO"].ToString());
-			double latitude = double.Parse(result["LI"].ToString());
+			double longitude = this.DecimalToDms(double.Parse(result["LO"].ToString()));
+			double latitude = this.DecimalToDms(double.Parse(result["LI"].ToString()));
 			System.Collections.Hashtable converted = new System.Collections.Hashtable();
 			converted.Add("E", this.FormatPacked(longitude));
 			converted.Add("N", this.FormatPacked(latitude));
@@ -90,10 +90,10 @@ namespace App.Interop
 			double shiftY = -507.0;
 			double shiftZ = -681.0;
 			System.Collections.Hashtable result;
-			result = this.GeodeticToCartesian(double.Parse(position["E"].ToString()), double.Parse(position["N"].ToString()), 600.0, wgsRadius, wgsEccentricity);
+			result = this.GeodeticToCartesian(this.DmsToDecimal(double.Parse(position["E"].ToString())), this.DmsToDecimal(double.Parse(position["N"].ToString())), 600.0, wgsRadius, wgsEccentricity);
 			result = this.CartesianToGeodetic(double.Parse(result["x"].ToString()) + shiftX, double.Parse(result["y"].ToString()) + shiftY, double.Parse(result["z"].ToString()) + shiftZ, tokyoRadius, tokyoEccentricity);
-			double longitude = double.Parse(result["LO"].ToString());
-			double latitude = double.Parse(result["LI"].ToString());
+			double longitude = this.DecimalToDms(double.Parse(result["LO"].ToString()));
+			double latitude = this.DecimalToDms(double.Parse(result["LI"].ToString()));
 			System.Collections.Hashtable converted = new System.Collections.Hashtable();
 			converted.Add("E", this.FormatPacked(longitude));
 			converted.Add("N", this.FormatPacked(latitude));
@@ -242,6 +242,9 @@ namespace App.Interop
 			for (int i = 0; i < keys.Length; i++)
 			{
 				string number = "";
+				// A single digit after a point is a fraction, so "135.5" is read as "135.50" and not
+				// padded to "135.05" below.
+				values[i] = Regex.Replace(values[i], @"\.([0-9])(?![0-9])", ".${1}0");
 				// Digits and minus signs are kept and every other character splits, so 135°30'45"
 				// gives ["135", "30", "45"].
 				string[] parts = this.SplitByPattern("([^0-9NE-])", values[i]);

@@ -23,7 +23,7 @@ namespace App.Interop
 		static extern uint GetPrivateProfileString(string section, string key, string defaultValue, StringBuilder buffer, uint size, string fileName);
 
 		[DllImport("KERNEL32.DLL", EntryPoint = "GetPrivateProfileInt")]
-		static extern uint GetPrivateProfileInt(string section, string key, int defaultValue, string fileName);
+		static extern int GetPrivateProfileInt(string section, string key, int defaultValue, string fileName);
 
 		/// <summary>
 		/// The ANSI entry point is bound here so the byte buffer holds code-page text, which
@@ -53,7 +53,7 @@ namespace App.Interop
 
 		public string ReadInt(string section, string key)
 		{
-			uint value = GetPrivateProfileInt(section, key, 0, this.filePath);
+			int value = GetPrivateProfileInt(section, key, 0, this.filePath);
 			return Convert.ToString(value);
 		}
 
@@ -61,18 +61,19 @@ namespace App.Interop
 		{
 			byte[] buffer = new byte[1024];
 			// With a null key the API fills the buffer with every key name, each followed by a
-			// null character, and the text is split on that character.
-			uint length = GetPrivateProfileStringByByteArray(section, null, "NULL", buffer, (uint)buffer.Length, this.filePath);
-			return Encoding.Default.GetString(buffer, 0, (int)length - 1).Split('\x0');
+			// null character, and the text is split on that character. A missing section copies
+			// the empty default, so no name is returned.
+			uint length = GetPrivateProfileStringByByteArray(section, null, "", buffer, (uint)buffer.Length, this.filePath);
+			return Encoding.Default.GetString(buffer, 0, (int)length).Split(new char[] { '\x0' }, StringSplitOptions.RemoveEmptyEntries);
 		}
 
 		public string[] ReadSections()
 		{
 			byte[] buffer = new byte[1024];
 			// With a null section the API lists section names instead, in the same null-separated
-			// form.
+			// form; a missing or empty file gives no name.
 			uint length = GetPrivateProfileStringByByteArray(null, null, "default", buffer, (uint)buffer.Length, this.filePath);
-			return Encoding.Default.GetString(buffer, 0, (int)length - 1).Split('\x0');
+			return Encoding.Default.GetString(buffer, 0, (int)length).Split(new char[] { '\x0' }, StringSplitOptions.RemoveEmptyEntries);
 		}
 
 		public void DeleteKey(string section, string key)

@@ -652,14 +652,26 @@ namespace App.Interop
 		// ===== Form1の終了前 =====
 		private void Form1_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
+			// 更新したままか判定
+			if( pmfUpd )
+			{
+				if( MessageBox.Show(this, "展開中のPMFは更新されています。\n変更を破棄しますか？", "KML2PMF", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK )
+				{
+					e.Cancel = true;
+					return;
+				}
+			}
+
 			// ---------------- 自ウィンドウの設定情報をiniファイルに保存する --------------------
 			IniFile			oDb = new IniFile("./KML2PMF.ini");
+			// 最小化中は元の位置/サイズを保存する
+			Rectangle		oBounds = (this.WindowState == FormWindowState.Minimized) ? this.RestoreBounds : this.Bounds;
 
 			oDb.WriteValue("WindowInfo", 	"set", "1");
-			oDb.WriteValue("WindowInfo", 	"px", this.Bounds.X.ToString());
-			oDb.WriteValue("WindowInfo", 	"py", this.Bounds.Y.ToString());
-			oDb.WriteValue("WindowInfo", 	"sx", this.Bounds.Width.ToString());
-			oDb.WriteValue("WindowInfo", 	"sy", this.Bounds.Height.ToString());
+			oDb.WriteValue("WindowInfo", 	"px", oBounds.X.ToString());
+			oDb.WriteValue("WindowInfo", 	"py", oBounds.Y.ToString());
+			oDb.WriteValue("WindowInfo", 	"sx", oBounds.Width.ToString());
+			oDb.WriteValue("WindowInfo", 	"sy", oBounds.Height.ToString());
 			oDb.WriteValue("WindowInfo", 	"split", this.splitContainer1.SplitterDistance.ToString());
 		}
 
@@ -670,6 +682,7 @@ namespace App.Interop
 			toolStripStatusLabel_Info.Text = "";
 
 			// 更新したままか判定
+			bool			bPmfUpd = pmfUpd;
 			if( pmfUpd )
 			{
 				if( MessageBox.Show(this, "展開中のPMFは更新されています。\n変更を破棄しますか？", "KML2PMF", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK )
@@ -697,6 +710,13 @@ namespace App.Interop
 			if( oDia.ShowDialog() == DialogResult.OK )
 			{
 				fileOpen( oDia.FileName );
+			}
+
+			// PMFを開かなかった時は、PMFの更新状態を戻す
+			if( System.IO.Path.GetExtension(oDia.FileName).ToUpper() != ".PMF" )
+			{
+				pmfUpd = bPmfUpd;
+				pmfCondtionCheck();
 			}
 		}
 
@@ -803,6 +823,7 @@ namespace App.Interop
 		{
 			AboutBox		oAbout = new AboutBox();
 			oAbout.ShowDialog();
+			oAbout.Dispose();
 		}
 
 
@@ -886,9 +907,9 @@ namespace App.Interop
 			try
 			{
 				CoordinateConverter	oMap = new CoordinateConverter();
-				Hashtable	oReHash = oMap.ConvertDmsToDecimal("E" + strLongitude + " N" + strLatitude);
+				Hashtable	oReHash = oMap.ConvertTokyoToWgs84("E" + strLongitude + " N" + strLatitude);
 
-				oReHash = oMap.ConvertTokyoToWgs84(oReHash["PosText"].ToString());
+				oReHash = oMap.ConvertDmsToDecimal(oReHash["PosText"].ToString());
 
 				IApplicationGE	oGE = new ApplicationGEClass();
 				CameraInfoGE	oCameraInfoGE = new CameraInfoGEClass();
@@ -1027,9 +1048,9 @@ namespace App.Interop
 
 					try
 					{
-						Hashtable	oReHash = oMap.ConvertWgs84ToTokyo("E" + strLon + " N" + strlat);
+						Hashtable	oReHash = oMap.ConvertDecimalToDms("E" + strLon + " N" + strlat);
 
-						oReHash = oMap.ConvertDecimalToDms(oReHash["PosText"].ToString());
+						oReHash = oMap.ConvertWgs84ToTokyo(oReHash["PosText"].ToString());
 
 						String	[]strWork = {
 											strName,					// 名称

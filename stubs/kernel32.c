@@ -3,7 +3,8 @@
  * a plain INI file for real: "[section]" lines and "key=value" lines, names matched without regard
  * to case. Writing a null value deletes the key and a null key the whole section. Reading with a
  * null key lists the section's keys, and with a null section lists the sections, each name followed
- * by a null and one more null at the end; the length returned leaves that last null out.
+ * by a null and one more null at the end; the length returned leaves that last null out. A section
+ * without keys gives the default text instead, as a missing key does.
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -157,7 +158,7 @@ unsigned GetPrivateProfileStringA(const char *section, const char *key, const ch
 			}
 		}
 	}
-	if (section != NULL && key != NULL)
+	if (section != NULL && (key != NULL || length == 0))
 	{
 		const char *text = found ? found : (defaultValue ? defaultValue : "");
 		length = strlen(text);

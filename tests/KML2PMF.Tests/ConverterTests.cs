@@ -21,6 +21,11 @@ namespace KML2PMF.Tests
 			Assert.Equal("135.304500", toDms["E"]);
 			Assert.Equal("035.401200", toDms["N"]);
 			Assert.Equal("135°30′45.00E 35°40′12.00N", toDms["PosText"]);
+
+			// One digit after the point is a tenth of a degree.
+			Hashtable half = converter.ConvertDecimalToDms("E135.5 N34.5");
+			Assert.Equal("135.300000", half["E"]);
+			Assert.Equal("034.300000", half["N"]);
 		}
 
 		[Fact]
@@ -28,13 +33,13 @@ namespace KML2PMF.Tests
 		{
 			CoordinateConverter converter = new CoordinateConverter();
 
-			Hashtable tokyo = converter.ConvertWgs84ToTokyo("E139.7454 N35.6586");
+			Hashtable tokyo = converter.ConvertWgs84ToTokyo("E139°44′43.44 N35°39′30.96");
 			Hashtable world = converter.ConvertTokyoToWgs84(tokyo["PosText"].ToString());
 
-			Assert.Equal("139.748617", tokyo["E"]);
-			Assert.Equal("035.655361", tokyo["N"]);
-			Assert.Equal("139.745400", world["E"]);
-			Assert.Equal("035.658600", world["N"]);
+			Assert.Equal("139.445502", tokyo["E"]);
+			Assert.Equal("035.391930", tokyo["N"]);
+			Assert.Equal("139.444344", world["E"]);
+			Assert.Equal("035.393096", world["N"]);
 		}
 
 		[Theory]

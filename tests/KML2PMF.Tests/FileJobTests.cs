@@ -189,6 +189,22 @@ namespace KML2PMF.Tests
 		}
 
 		[Fact]
+		public void CancellingTheOpenDialogAfterDiscardingKeepsTheChangesMarked()
+		{
+			using (FormDriver driver = new FormDriver())
+			{
+				OpenPmf(driver, WritePmf(driver, Pmf));
+				driver.Grid.Rows.RemoveAt(1);
+
+				Assert.Equal(2, FormDriver.AnswerEach(() => driver.Click("開くOToolStripMenuItem"), DialogResult.OK, DialogResult.Cancel));
+
+				Assert.Equal("更新", driver.Label("toolStripStatusLabelPMF_UPD"));
+				Assert.True(FormDriver.Answer(DialogResult.Cancel, () => driver.Click("新規作成NToolStripMenuItem")));
+				Assert.Single(Rows(driver));
+			}
+		}
+
+		[Fact]
 		public void ARowAddedByHandGetsItsDefaults()
 		{
 			using (FormDriver driver = new FormDriver())

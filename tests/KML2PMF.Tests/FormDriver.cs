@@ -113,11 +113,44 @@ namespace KML2PMF.Tests
 			return OnModal(box => box.DialogResult = answer, action);
 		}
 
+		/// <summary>Answers the modal windows that the action opens, one answer each, in order.</summary>
+		public static int AnswerEach(Action action, params DialogResult[] answers)
+		{
+			int answered = 0;
+			Form last = null;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open.Modal && open.Visible && open != last && answered < answers.Length)
+					{
+						last = open;
+						open.DialogResult = answers[answered++];
+						return;
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			return answered;
+		}
+
 		public void Dispose()
 		{
 			if (!Form.IsDisposed)
 			{
-				Form.Close();
+				// Closing asks first when the grid is marked as changed.
+				Answer(DialogResult.OK, Form.Close);
 				Form.Dispose();
 			}
 			Environment.CurrentDirectory = previousFolder;

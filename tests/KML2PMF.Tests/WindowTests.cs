@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using App.Interop;
 using Xunit;
 
 namespace KML2PMF.Tests
@@ -17,7 +18,7 @@ namespace KML2PMF.Tests
 				driver.Form.Location = new Point(50, 40);
 				driver.Get<SplitContainer>("splitContainer1").SplitterDistance = 120;
 				Rectangle bounds = driver.Form.Bounds;
-				driver.Form.Close();
+				FormDriver.Answer(DialogResult.OK, driver.Form.Close);
 
 				string ini = File.ReadAllText(Path.Combine(driver.Folder, "KML2PMF.ini"));
 				Assert.Equal(string.Format("[WindowInfo]\nset=1\npx=50\npy=40\nsx={0}\nsy={1}\nsplit=120\n", bounds.Width, bounds.Height), ini);
@@ -57,15 +58,29 @@ namespace KML2PMF.Tests
 		}
 
 		[Fact]
-		public void ExitClosesTheWindowAndWritesTheIni()
+		public void ExitWithUnsavedRowsAsksAndClosesOnlyOnOkWritingTheIni()
 		{
 			using (FormDriver driver = new FormDriver())
 			{
-				driver.Click("終了XToolStripMenuItem");
+				driver.Grid.Rows.Add();
 
+				Assert.True(FormDriver.Answer(DialogResult.Cancel, () => driver.Click("終了XToolStripMenuItem")));
+				Assert.True(driver.Form.Visible);
+				Assert.False(File.Exists(Path.Combine(driver.Folder, "KML2PMF.ini")));
+
+				Assert.True(FormDriver.Answer(DialogResult.OK, () => driver.Click("終了XToolStripMenuItem")));
 				Assert.False(driver.Form.Visible);
 				Assert.True(File.Exists(Path.Combine(driver.Folder, "KML2PMF.ini")));
 			}
+		}
+
+		[Fact]
+		public void IniListsAreEmptyForAMissingFileOrSection()
+		{
+			IniFile ini = new IniFile(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+
+			Assert.Empty(ini.ReadSections());
+			Assert.Empty(ini.ReadKeys("WindowInfo"));
 		}
 	}
 }
