@@ -78,33 +78,7 @@ namespace KML2PMF.Tests
 		/// </summary>
 		public static bool OnModal(Action<Form> handle, Action action)
 		{
-			bool opened = false;
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (Form open in Application.OpenForms)
-				{
-					if (open.Modal && open.Visible)
-					{
-						opened = true;
-						timer.Stop();
-						handle(open);
-						return;
-					}
-				}
-			};
-			timer.Start();
-			try
-			{
-				action();
-			}
-			finally
-			{
-				timer.Stop();
-				timer.Dispose();
-			}
-			return opened;
+			return OnEachModal(action, handle) == 1;
 		}
 
 		/// <summary>Answers the next message box that the action opens.</summary>
@@ -116,7 +90,16 @@ namespace KML2PMF.Tests
 		/// <summary>Answers the modal windows that the action opens, one answer each, in order.</summary>
 		public static int AnswerEach(Action action, params DialogResult[] answers)
 		{
-			int answered = 0;
+			return OnEachModal(action, Array.ConvertAll(answers, answer => (Action<Form>)(box => box.DialogResult = answer)));
+		}
+
+		/// <summary>
+		/// Hands each modal window that the action opens to the next handler, which must close it,
+		/// and tells how many were handled.
+		/// </summary>
+		private static int OnEachModal(Action action, params Action<Form>[] handlers)
+		{
+			int handled = 0;
 			Form last = null;
 			Timer timer = new Timer();
 			timer.Interval = 100;
@@ -124,10 +107,14 @@ namespace KML2PMF.Tests
 			{
 				foreach (Form open in Application.OpenForms)
 				{
-					if (open.Modal && open.Visible && open != last && answered < answers.Length)
+					if (open.Modal && open.Visible && open != last)
 					{
 						last = open;
-						open.DialogResult = answers[answered++];
+						if (++handled == handlers.Length)
+						{
+							timer.Stop();
+						}
+						handlers[handled - 1](open);
 						return;
 					}
 				}
@@ -142,7 +129,7 @@ namespace KML2PMF.Tests
 				timer.Stop();
 				timer.Dispose();
 			}
-			return answered;
+			return handled;
 		}
 
 		public void Dispose()
