@@ -38,14 +38,14 @@ namespace App.Interop
 				throw new System.Exception("緯度/経度両方のデータが必要です。");
 			}
 			// These are the ellipsoid constants of the Tokyo datum (Bessel) and of the world
-			// datum. The variables named Eccentricity hold the squared eccentricity 2f − f², which
-			// is the form that GeodeticToCartesian and CartesianToGeodetic expect.
+			// datum. The squared eccentricity 2f − f² is the form that GeodeticToCartesian and
+			// CartesianToGeodetic expect.
 			double tokyoRadius = 6377397.155;
 			double tokyoFlattening = 0.0033427731799399794;
-			double tokyoEccentricity = (2.0 * tokyoFlattening) - (tokyoFlattening * tokyoFlattening);
+			double tokyoEccentricitySquared = (2.0 * tokyoFlattening) - (tokyoFlattening * tokyoFlattening);
 			double wgsRadius = 6378137.0;
 			double wgsFlattening = 0.0033528106710763545;
-			double wgsEccentricity = (2.0 * wgsFlattening) - (wgsFlattening * wgsFlattening);
+			double wgsEccentricitySquared = (2.0 * wgsFlattening) - (wgsFlattening * wgsFlattening);
 			// A fixed translation in metres is applied to the geocentric coordinates;
 			// ConvertWgs84ToTokyo uses the same three values with opposite signs.
 			double shiftX = -148.0;
@@ -54,10 +54,10 @@ namespace App.Interop
 			System.Collections.Hashtable result;
 			// The packed E and N strings are turned into decimal degrees and passed as longitude and
 			// latitude, with a fixed ellipsoidal height of 600 metres.
-			result = this.GeodeticToCartesian(this.DmsToDecimal(double.Parse(position["E"].ToString())), this.DmsToDecimal(double.Parse(position["N"].ToString())), 600.0, tokyoRadius, tokyoEccentricity);
+			result = this.GeodeticToCartesian(this.DmsToDecimal(double.Parse(position["E"].ToString())), this.DmsToDecimal(double.Parse(position["N"].ToString())), 600.0, tokyoRadius, tokyoEccentricitySquared);
 			// The shifted point is turned back into longitude "LO" and latitude "LI" on the target
 			// ellipsoid; the height "HI" is ignored. Both are packed again as degree.minutesseconds.
-			result = this.CartesianToGeodetic(double.Parse(result["x"].ToString()) + shiftX, double.Parse(result["y"].ToString()) + shiftY, double.Parse(result["z"].ToString()) + shiftZ, wgsRadius, wgsEccentricity);
+			result = this.CartesianToGeodetic(double.Parse(result["x"].ToString()) + shiftX, double.Parse(result["y"].ToString()) + shiftY, double.Parse(result["z"].ToString()) + shiftZ, wgsRadius, wgsEccentricitySquared);
 			double longitude = this.DecimalToDms(double.Parse(result["LO"].ToString()));
 			double latitude = this.DecimalToDms(double.Parse(result["LI"].ToString()));
 			System.Collections.Hashtable converted = new System.Collections.Hashtable();
@@ -82,16 +82,16 @@ namespace App.Interop
 			// shift negated.
 			double wgsRadius = 6378137.0;
 			double wgsFlattening = 0.0033528106710763545;
-			double wgsEccentricity = (2.0 * wgsFlattening) - (wgsFlattening * wgsFlattening);
+			double wgsEccentricitySquared = (2.0 * wgsFlattening) - (wgsFlattening * wgsFlattening);
 			double tokyoRadius = 6377397.155;
 			double tokyoFlattening = 0.0033427731799399794;
-			double tokyoEccentricity = (2.0 * tokyoFlattening) - (tokyoFlattening * tokyoFlattening);
+			double tokyoEccentricitySquared = (2.0 * tokyoFlattening) - (tokyoFlattening * tokyoFlattening);
 			double shiftX = 148.0;
 			double shiftY = -507.0;
 			double shiftZ = -681.0;
 			System.Collections.Hashtable result;
-			result = this.GeodeticToCartesian(this.DmsToDecimal(double.Parse(position["E"].ToString())), this.DmsToDecimal(double.Parse(position["N"].ToString())), 600.0, wgsRadius, wgsEccentricity);
-			result = this.CartesianToGeodetic(double.Parse(result["x"].ToString()) + shiftX, double.Parse(result["y"].ToString()) + shiftY, double.Parse(result["z"].ToString()) + shiftZ, tokyoRadius, tokyoEccentricity);
+			result = this.GeodeticToCartesian(this.DmsToDecimal(double.Parse(position["E"].ToString())), this.DmsToDecimal(double.Parse(position["N"].ToString())), 600.0, wgsRadius, wgsEccentricitySquared);
+			result = this.CartesianToGeodetic(double.Parse(result["x"].ToString()) + shiftX, double.Parse(result["y"].ToString()) + shiftY, double.Parse(result["z"].ToString()) + shiftZ, tokyoRadius, tokyoEccentricitySquared);
 			double longitude = this.DecimalToDms(double.Parse(result["LO"].ToString()));
 			double latitude = this.DecimalToDms(double.Parse(result["LI"].ToString()));
 			System.Collections.Hashtable converted = new System.Collections.Hashtable();
@@ -104,7 +104,7 @@ namespace App.Interop
 		//========================================================
 		//経緯度座標系から地心座標系(x,y,z)に変換する
 		//========================================================
-		public System.Collections.Hashtable GeodeticToCartesian(double longitude, double latitude, double height, double radius, double eccentricity)
+		public System.Collections.Hashtable GeodeticToCartesian(double longitude, double latitude, double height, double radius, double eccentricitySquared)
 		{
 			// Uses an 11-digit value of pi instead of Math.PI. CartesianToGeodetic uses the same
 			// value, so the degree-to-radian conversions in both directions match.
@@ -114,13 +114,12 @@ namespace App.Interop
 			longitude *= radian;
 			double sinLatitude = System.Math.Sin(latitude);
 			double cosLatitude = System.Math.Cos(latitude);
-			// This is the prime-vertical radius of curvature, N = a / √(1 − e² sin²φ), where
-			// eccentricity already holds e².
-			double normal = radius / System.Math.Sqrt(1.0 - eccentricity * sinLatitude * sinLatitude);
+			// This is the prime-vertical radius of curvature, N = a / √(1 − e² sin²φ).
+			double normal = radius / System.Math.Sqrt(1.0 - eccentricitySquared * sinLatitude * sinLatitude);
 			double x = (normal + height) * cosLatitude * System.Math.Cos(longitude);
 			double y = (normal + height) * cosLatitude * System.Math.Sin(longitude);
 			// z uses N(1 − e²), so a point on the equator (φ = 0) gets z = 0.
-			double z = ((normal * (1.0 - eccentricity)) + height) * sinLatitude;
+			double z = ((normal * (1.0 - eccentricitySquared)) + height) * sinLatitude;
 			System.Collections.Hashtable result = new System.Collections.Hashtable();
 			result.Add("x", x);
 			result.Add("y", y);
@@ -131,10 +130,10 @@ namespace App.Interop
 		//========================================================
 		//地心座標系から経緯度座標系に変換する
 		//========================================================
-		public System.Collections.Hashtable CartesianToGeodetic(double x, double y, double z, double radius, double eccentricity)
+		public System.Collections.Hashtable CartesianToGeodetic(double x, double y, double z, double radius, double eccentricitySquared)
 		{
 			// √(1 − e²) is the ratio b/a of the polar radius to the equatorial radius.
-			double axisRatio = System.Math.Sqrt(1.0 - eccentricity);
+			double axisRatio = System.Math.Sqrt(1.0 - eccentricitySquared);
 			double distance = System.Math.Sqrt((x * x) + (y * y));
 			// theta is an auxiliary latitude estimate that lets the latitude be found in one
 			// closed-form step, without iteration.
@@ -143,12 +142,12 @@ namespace App.Interop
 			double cosTheta = System.Math.Cos(theta);
 			// The sin³ and cos³ terms correct the estimate for the ellipsoid's flattening;
 			// e²·a/(b/a) equals the second-eccentricity term e′²·b.
-			double latitude = System.Math.Atan2(z + eccentricity * radius / axisRatio * sinTheta * sinTheta * sinTheta, distance - eccentricity * radius * cosTheta * cosTheta * cosTheta);
+			double latitude = System.Math.Atan2(z + eccentricitySquared * radius / axisRatio * sinTheta * sinTheta * sinTheta, distance - eccentricitySquared * radius * cosTheta * cosTheta * cosTheta);
 			// Atan2 keeps the longitude in the correct quadrant, giving −180 to 180 degrees after
 			// conversion.
 			double longitude = System.Math.Atan2(y, x);
 			double sinLatitude = System.Math.Sin(latitude);
-			double normal = radius / System.Math.Sqrt(1.0 - eccentricity * sinLatitude * sinLatitude);
+			double normal = radius / System.Math.Sqrt(1.0 - eccentricitySquared * sinLatitude * sinLatitude);
 			// The height above the ellipsoid is derived from the distance to the polar axis along
 			// the local normal.
 			double height = (distance / System.Math.Cos(latitude)) - normal;
