@@ -1152,7 +1152,7 @@ namespace App.Interop
 				}
 
 				PmfConverter		oPmf = new PmfConverter();
-				ArrayList	oPmfList = oPmf.ReadPlacemarks(strFile);
+				ArrayList	oPmfList = oPmf.ReadPmf(strFile);
 
 				pmfFilePath = strFile;
 				toolStripStatusLabel_PMFPath.Text = System.IO.Path.GetFileName(strFile);
@@ -1168,16 +1168,16 @@ namespace App.Interop
 
 					String	[]strWork = {
 											oPmfRec.Name,			// 名称
-											oPmfRec.Extra,	// ボイスワード
-											oPmfRec.Style,			// マーク
-											oPmfRec.Category,		// 音声
-											oPmfRec.Range,		// 距離
-											oPmfRec.Icon,	// 方位
-											oPmfRec.Tilt,		// メモ１
-											oPmfRec.Heading,		// メモ２
-											oPmfRec.Detail,			// TEL
-											oPmfRec.Fill,		// 場所
-											oPmfRec.Id,	// 登録日時
+											oPmfRec.VoiceWord,	// ボイスワード
+											oPmfRec.Mark,			// マーク
+											oPmfRec.Sound,		// 音声
+											oPmfRec.Distance,		// 距離
+											oPmfRec.Direction,	// 方位
+											oPmfRec.Memo1,		// メモ１
+											oPmfRec.Memo2,		// メモ２
+											oPmfRec.Tel,			// TEL
+											oPmfRec.Address,		// 場所
+											oPmfRec.CreateDate,	// 登録日時
 											oPmfRec.Longitude.ToString(),	// 経度
 											oPmfRec.Latitude.ToString()		// 緯度
 										   };
@@ -1248,34 +1248,34 @@ namespace App.Interop
 				PmfRecord	oPmfRec = new PmfRecord();
 
 				oPmfRec.Name			= gdGetString(i, (int)pmfClmInf.PF_clmName);
-				oPmfRec.Extra		= gdGetString(i, (int)pmfClmInf.PF_clmVoiceWord);
-				oPmfRec.Style			= gdGetString(i, (int)pmfClmInf.PF_clmMark);
-				oPmfRec.Category			= gdGetString(i, (int)pmfClmInf.PF_clmSound);
-				oPmfRec.Range		= gdGetString(i, (int)pmfClmInf.PF_clmDistance);
-				oPmfRec.Icon		= gdGetString(i, (int)pmfClmInf.PF_clmDirection);
-				oPmfRec.Tilt			= gdGetString(i, (int)pmfClmInf.PF_clmMemo1);
-				oPmfRec.Heading			= gdGetString(i, (int)pmfClmInf.PF_clmMemo2);
-				oPmfRec.Detail			= gdGetString(i, (int)pmfClmInf.PF_clmTel);
-				oPmfRec.Fill		= gdGetString(i, (int)pmfClmInf.PF_clmAddress);
-				oPmfRec.Id	= gdGetString(i, (int)pmfClmInf.PF_clmCreateDate);
+				oPmfRec.VoiceWord		= gdGetString(i, (int)pmfClmInf.PF_clmVoiceWord);
+				oPmfRec.Mark			= gdGetString(i, (int)pmfClmInf.PF_clmMark);
+				oPmfRec.Sound			= gdGetString(i, (int)pmfClmInf.PF_clmSound);
+				oPmfRec.Distance		= gdGetString(i, (int)pmfClmInf.PF_clmDistance);
+				oPmfRec.Direction		= gdGetString(i, (int)pmfClmInf.PF_clmDirection);
+				oPmfRec.Memo1			= gdGetString(i, (int)pmfClmInf.PF_clmMemo1);
+				oPmfRec.Memo2			= gdGetString(i, (int)pmfClmInf.PF_clmMemo2);
+				oPmfRec.Tel			= gdGetString(i, (int)pmfClmInf.PF_clmTel);
+				oPmfRec.Address		= gdGetString(i, (int)pmfClmInf.PF_clmAddress);
+				oPmfRec.CreateDate	= gdGetString(i, (int)pmfClmInf.PF_clmCreateDate);
 				String	strLongitude	= gdGetString(i, (int)pmfClmInf.PF_clmLongitude);
 				String	strLatitude		= gdGetString(i, (int)pmfClmInf.PF_clmLatitude);
 
 				oPmfRec.Longitude		= ((strLongitude == "") ? 0 : double.Parse(strLongitude));
 				oPmfRec.Latitude		= ((strLatitude  == "") ? 0 : double.Parse(strLatitude));
 
-				if( oPmfRec.Category != "" )
+				if( oPmfRec.Sound != "" )
 				{
-					oPmfRec.Description = dataGridViewPMF.Rows[i].Cells[(int)pmfClmInf.PF_clmSound].FormattedValue.ToString();
+					oPmfRec.SoundText = dataGridViewPMF.Rows[i].Cells[(int)pmfClmInf.PF_clmSound].FormattedValue.ToString();
 				}
 
 				//---------------------------- チェック
 				System.Text.RegularExpressions.Regex カタカナ完全一致
 					= new System.Text.RegularExpressions.Regex(@"^[ｦ-ﾟ]+$");
 
-				if( oPmfRec.Extra != "" && !カタカナ完全一致.IsMatch(oPmfRec.Extra) )
+				if( oPmfRec.VoiceWord != "" && !カタカナ完全一致.IsMatch(oPmfRec.VoiceWord) )
 				{
-					MessageBox.Show("「" + oPmfRec.Name + "」のボイスワード\n\n" + oPmfRec.Extra + "\n\n半角カナのみ入力可能です。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のボイスワード\n\n" + oPmfRec.VoiceWord + "\n\n半角カナのみ入力可能です。");
 					oPmfList.Clear();
 					break;
 				}
@@ -1303,33 +1303,33 @@ namespace App.Interop
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.GetSjisByteCount(oPmfRec.Extra) > 20 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.VoiceWord) > 20 )
 				{
-					MessageBox.Show("「" + oPmfRec.Name + "」のボイスワード\n\n" + oPmfRec.Extra + "\n\n半角カナ20Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のボイスワード\n\n" + oPmfRec.VoiceWord + "\n\n半角カナ20Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.GetSjisByteCount(oPmfRec.Tilt) > 20 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Memo1) > 20 )
 				{
-					MessageBox.Show("「" + oPmfRec.Name + "」のメモ１\n\n" + oPmfRec.Tilt + "\n\n全角/半角含めて20Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のメモ１\n\n" + oPmfRec.Memo1 + "\n\n全角/半角含めて20Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.GetSjisByteCount(oPmfRec.Heading) > 20 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Memo2) > 20 )
 				{
-					MessageBox.Show("「" + oPmfRec.Name + "」のメモ２\n\n" + oPmfRec.Heading + "\n\n全角/半角含めて20Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のメモ２\n\n" + oPmfRec.Memo2 + "\n\n全角/半角含めて20Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.GetSjisByteCount(oPmfRec.Detail) > 13 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Tel) > 13 )
 				{
-					MessageBox.Show("「" + oPmfRec.Name + "」のTEL\n\n" + oPmfRec.Detail + "\n\n半角13Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」のTEL\n\n" + oPmfRec.Tel + "\n\n半角13Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}
-				else if( oPmf.GetSjisByteCount(oPmfRec.Fill) > 32 )
+				else if( oPmf.GetSjisByteCount(oPmfRec.Address) > 32 )
 				{
-					MessageBox.Show("「" + oPmfRec.Name + "」の場所\n\n" + oPmfRec.Fill + "\n\n全角/半角含めて32Bytesまでです。");
+					MessageBox.Show("「" + oPmfRec.Name + "」の場所\n\n" + oPmfRec.Address + "\n\n全角/半角含めて32Bytesまでです。");
 					oPmfList.Clear();
 					break;
 				}

@@ -1,8 +1,8 @@
 /*
  * Converts between lists of PmfRecord and tab-separated navigation point files in Shift_JIS (code
  * page 932). WritePmf writes a header line and then one 27-field line per record, with each field
- * led by '#'. ReadPlacemarks reads those same field positions back, turning the eight-digit
- * coordinates into degrees and the icon flag into the "FF" sentinel. Both methods share this field
+ * led by '#'. ReadPmf reads those same field positions back, turning the eight-digit
+ * coordinates into degrees and the direction flag into the "FF" sentinel. Both methods share this field
  * layout, so changing an index in one means changing it in the other.
  */
 using System;
@@ -15,19 +15,19 @@ namespace App.Interop
 	struct PmfRecord
 	{
 		public string Name;
-		public string Detail;
-		public string Id;
+		public string Tel;
+		public string CreateDate;
 		public double Latitude;
 		public double Longitude;
-		public string Category;
-		public string Description;
-		public string Icon;
-		public string Style;
-		public string Extra;
-		public string Range;
-		public string Tilt;
-		public string Heading;
-		public string Fill;
+		public string Sound;
+		public string SoundText;
+		public string Direction;
+		public string Mark;
+		public string VoiceWord;
+		public string Distance;
+		public string Memo1;
+		public string Memo2;
+		public string Address;
 	}
 
 	//========================================================
@@ -38,7 +38,7 @@ namespace App.Interop
 		//========================================================
 		// PMF ファイルをコレクションに読み込む
 		//========================================================
-		public System.Collections.ArrayList ReadPlacemarks(string path)
+		public System.Collections.ArrayList ReadPmf(string path)
 		{
 			System.Collections.ArrayList list = new System.Collections.ArrayList();
 			using (StreamReader reader = new StreamReader(path, Encoding.GetEncoding(932)))
@@ -58,23 +58,23 @@ namespace App.Interop
 						}
 						PmfRecord item;
 						item.Name = token[12];
-						item.Detail = token[20];
-						item.Id = token[0];
+						item.Tel = token[20];
+						item.CreateDate = token[0];
 						// Coordinates are stored as eight digits with an implied point after the
 						// third, so "03512345" becomes "035.12345", which is 35.12345.
 						item.Latitude = double.Parse(token[3].Insert(3, "."));
 						item.Longitude = double.Parse(token[4].Insert(3, "."));
-						item.Category = token[9];
-						item.Description = token[16];
-						// A flag of "00" in field 13 means no icon. It is mapped to the sentinel "FF",
-						// which WritePmf turns back into flag "#00" and icon "00".
-						item.Icon = (token[13] == "00") ? "FF" : token[14];
-						item.Style = token[15];
-						item.Extra = token[23];
-						item.Range = token[17];
-						item.Tilt = token[18];
-						item.Heading = token[19];
-						item.Fill = token[21];
+						item.Sound = token[9];
+						item.SoundText = token[16];
+						// A flag of "00" in field 13 means no direction. It is mapped to the sentinel
+						// "FF", which WritePmf turns back into flag "#00" and direction "00".
+						item.Direction = (token[13] == "00") ? "FF" : token[14];
+						item.Mark = token[15];
+						item.VoiceWord = token[23];
+						item.Distance = token[17];
+						item.Memo1 = token[18];
+						item.Memo2 = token[19];
+						item.Address = token[21];
 						list.Add(item);
 					}
 				}
@@ -93,30 +93,30 @@ namespace App.Interop
 				for (int i = 0; i < list.Count; i++)
 				{
 					PmfRecord item = (PmfRecord)list[i];
-					// Category "FFFF" blanks the description and sets the category flag to "#01"; any
-					// other category keeps its description and gets "#00".
-					string description = (item.Category == "FFFF") ? "" : item.Description;
-					string categoryFlag = (item.Category == "FFFF") ? "#01" : "#00";
-					string icon = (item.Icon == "FF") ? "00" : item.Icon;
-					string iconFlag = (item.Icon == "FF") ? "#00" : "#01";
+					// Sound "FFFF" blanks the sound text and sets the sound flag to "#01"; any other
+					// sound keeps its text and gets "#00".
+					string soundText = (item.Sound == "FFFF") ? "" : item.SoundText;
+					string soundFlag = (item.Sound == "FFFF") ? "#01" : "#00";
+					string direction = (item.Direction == "FF") ? "00" : item.Direction;
+					string directionFlag = (item.Direction == "FF") ? "#00" : "#01";
 					// Field 11 holds the name length in Shift_JIS bytes as two hex digits; for
 					// example, a two-kanji name is 4 bytes and is written as "04".
 					int nameLength = this.GetSjisByteCount(item.Name);
 					StringBuilder buffer = new StringBuilder();
 					NativeFormat.swprintf(buffer, "%9.5f", item.Latitude);
 					// For 35.12345, "%9.5f" gives " 35.12345"; removing the point and parsing gives
-					// 3512345, and "%08d" pads it to "03512345", the form that ReadPlacemarks splits
+					// 3512345, and "%08d" pads it to "03512345", the form that ReadPmf splits
 					// after three digits.
 					NativeFormat.swprintf(buffer, "%08d", int.Parse(buffer.ToString().Replace(".", "")));
 					string latitudeText = buffer.ToString();
 					NativeFormat.swprintf(buffer, "%9.5f", item.Longitude);
 					NativeFormat.swprintf(buffer, "%08d", int.Parse(buffer.ToString().Replace(".", "")));
 					string longitudeText = buffer.ToString();
-					// The field order matches the indices that ReadPlacemarks reads: 0 id, 3 latitude,
-					// 4 longitude, 9 category, 10 category flag, 12 name, 13 icon flag, 14 icon, 16
-					// description, 20 detail, 23 extra. Fields 1, 2, 5 to 8, 22 and 24 to 26 are fixed
-					// values.
-					string line = "#" + item.Id + "\t#00\t#00\t#" + latitudeText + "\t#" + longitudeText + "\t#0800\t#0800\t#0800\t#0800\t#" + item.Category + "\t" + categoryFlag + "\t#" + nameLength.ToString("X2") + "\t#" + item.Name + "\t" + iconFlag + "\t#" + icon + "\t#" + item.Style + "\t#" + description + "\t#" + item.Range + "\t#" + item.Tilt + "\t#" + item.Heading + "\t#" + item.Detail + "\t#" + item.Fill + "\t#03\t#" + item.Extra + "\t#12\t#FFFF\t#00";
+					// The field order matches the indices that ReadPmf reads: 0 registration date, 3
+					// latitude, 4 longitude, 9 sound, 10 sound flag, 12 name, 13 direction flag, 14
+					// direction, 15 mark, 16 sound text, 17 distance, 18 memo 1, 19 memo 2, 20 tel, 21
+					// address, 23 voice word. Fields 1, 2, 5 to 8, 22 and 24 to 26 are fixed values.
+					string line = "#" + item.CreateDate + "\t#00\t#00\t#" + latitudeText + "\t#" + longitudeText + "\t#0800\t#0800\t#0800\t#0800\t#" + item.Sound + "\t" + soundFlag + "\t#" + nameLength.ToString("X2") + "\t#" + item.Name + "\t" + directionFlag + "\t#" + direction + "\t#" + item.Mark + "\t#" + soundText + "\t#" + item.Distance + "\t#" + item.Memo1 + "\t#" + item.Memo2 + "\t#" + item.Tel + "\t#" + item.Address + "\t#03\t#" + item.VoiceWord + "\t#12\t#FFFF\t#00";
 					writer.WriteLine(line);
 				}
 			}

@@ -60,7 +60,7 @@ namespace KML2PMF.Tests
 		public void PmfSentinelsForSoundAndDirectionSurviveWritingAndReading()
 		{
 			PmfConverter pmf = new PmfConverter();
-			PmfRecord record = new PmfRecord { Name = "駅", Id = "20260101120000", Latitude = 35.39191, Longitude = 139.44551, Category = "005A", Description = "ご注意ください", Icon = "FF", Style = "31", Range = "0000", Tilt = "", Heading = "", Detail = "", Fill = "", Extra = "" };
+			PmfRecord record = new PmfRecord { Name = "駅", CreateDate = "20260101120000", Latitude = 35.39191, Longitude = 139.44551, Sound = "005A", SoundText = "ご注意ください", Direction = "FF", Mark = "31", Distance = "0000", Memo1 = "", Memo2 = "", Tel = "", Address = "", VoiceWord = "" };
 			string path = Path.GetTempFileName();
 			try
 			{
@@ -68,9 +68,9 @@ namespace KML2PMF.Tests
 				string[] fields = File.ReadAllLines(path, System.Text.Encoding.GetEncoding(932))[1].Split('\t');
 				Assert.Equal(new[] { "#005A", "#00", "#02", "#駅", "#00", "#00", "#31", "#ご注意ください" }, new ArraySegment<string>(fields, 9, 8));
 
-				PmfRecord read = (PmfRecord)pmf.ReadPlacemarks(path)[0];
-				Assert.Equal("FF", read.Icon);
-				Assert.Equal("ご注意ください", read.Description);
+				PmfRecord read = (PmfRecord)pmf.ReadPmf(path)[0];
+				Assert.Equal("FF", read.Direction);
+				Assert.Equal("ご注意ください", read.SoundText);
 				Assert.Equal(139.44551, read.Longitude);
 			}
 			finally
