@@ -899,10 +899,8 @@ namespace App.Interop
 		// PMF一覧 ---> RowHeader ダブルクリック
 		private void dataGridViewPMF_RowHeaderMouseDoubleClick(object sender, System.Windows.Forms.DataGridViewCellMouseEventArgs e)
 		{
-			DataGridView	dgvObj = (DataGridView)sender;
-
-			String			strLongitude = gdGetString(e.RowIndex, 11);
-			String			strLatitude = gdGetString(e.RowIndex, 12);
+			String			strLongitude = gdGetString(e.RowIndex, (int)pmfClmInf.PF_clmLongitude);
+			String			strLatitude = gdGetString(e.RowIndex, (int)pmfClmInf.PF_clmLatitude);
 
 			try
 			{
