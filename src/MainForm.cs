@@ -9,7 +9,7 @@ namespace App.Interop
 {
 
 	/// <summary>
-	/// Form1 の概要の説明です。
+	/// MainForm の概要の説明です。
 	/// </summary>
 	public class MainForm : System.Windows.Forms.Form
 	{
@@ -576,7 +576,7 @@ namespace App.Interop
 			this.toolStripStatusLabel_Info.Name = "toolStripStatusLabel_Info";
 			this.toolStripStatusLabel_Info.Size = new System.Drawing.Size(0, 17);
 			// 
-			// Form1
+			// MainForm
 			// 
 			this.AllowDrop = true;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -587,12 +587,12 @@ namespace App.Interop
 			this.Controls.Add(this.statusStrip1);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MainMenuStrip = this.menuStrip1;
-			this.Name = "Form1";
+			this.Name = "MainForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Text = "KML2PMF";
 			this.DragDrop += new System.Windows.Forms.DragEventHandler(this.Form_DragDrop);
 			this.DragEnter += new System.Windows.Forms.DragEventHandler(this.Form_DragEnter);
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
 			this.menuStrip1.ResumeLayout(false);
 			this.menuStrip1.PerformLayout();
 			this.statusStrip1.ResumeLayout(false);
@@ -649,8 +649,8 @@ namespace App.Interop
 		}
 
 
-		// ===== Form1の終了前 =====
-		private void Form1_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		// ===== MainFormの終了前 =====
+		private void MainForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
 			// 更新したままか判定
 			if( pmfUpd )
