@@ -6,82 +6,82 @@ namespace App.Interop
     public static class NativeFormat
     {
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, int p3);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, int arg2);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, double p3, int p4);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, double arg2, int arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, string p3, int p4);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, string arg2, int arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, double p3);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, double arg2);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, double p3, double p4);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, double arg2, double arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, double p3, string p4);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, double arg2, string arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, int p3, int p4);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, int arg2, int arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, int p3, double p4);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, int arg2, double arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, string p3);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, string arg2);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, int p3, string p4);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, int arg2, string arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, string p3, double p4);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, string arg2, double arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, double p2, string p3, string p4);
+        public static extern int swprintf(StringBuilder buffer, string format, double arg1, string arg2, string arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, int p3);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, int arg2);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, double p3);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, double arg2);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, string p3);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, string arg2);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, int p3, int p4);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, int arg2, int arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, int p3, double p4);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, int arg2, double arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, double p3, int p4);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, double arg2, int arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, string p3, int p4);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, string arg2, int arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, int p3, string p4);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, int arg2, string arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, double p3, double p4);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, double arg2, double arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, double p3, string p4);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, double arg2, string arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, string p3, double p4);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, string arg2, double arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, int p2, string p3, string p4);
+        public static extern int swprintf(StringBuilder buffer, string format, int arg1, string arg2, string arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, double p3);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, double arg2);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, double p3, int p4);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, double arg2, int arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, double p3, double p4);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, double arg2, double arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, double p3, string p4);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, double arg2, string arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, int p3);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, int arg2);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, int p3, double p4);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, int arg2, double arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, int p3, int p4);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, int arg2, int arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, int p3, string p4);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, int arg2, string arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, string p3);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, string arg2);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, string p3, int p4);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, string arg2, int arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, string p3, double p4);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, string arg2, double arg3);
         [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode)]
-        public static extern int swprintf(StringBuilder p0, string p1, string p2, string p3, string p4);
+        public static extern int swprintf(StringBuilder buffer, string format, string arg1, string arg2, string arg3);
     }
 }
