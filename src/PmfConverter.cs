@@ -148,8 +148,8 @@ namespace App.Interop
 			StringBuilder result = new StringBuilder();
 			for (int i = 0; i < text.Length; i++)
 			{
-				char char2 = text[i];
-				int start_pos = halfWidth.IndexOf(char2);
+				char character = text[i];
+				int start_pos = halfWidth.IndexOf(character);
 				// Characters that are not in halfWidth are not appended to the result.
 				if (-1 < start_pos)
 				{
