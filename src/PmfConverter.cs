@@ -1,8 +1,8 @@
 /*
  * Converts between lists of PmfRecord and tab-separated navigation point files in Shift_JIS (code
  * page 932). WritePmf writes a header line and then one 27-field line per record, with each field
- * led by '#'. ReadPmf reads those same field positions back, turning the eight-digit
- * coordinates into degrees and the direction flag into the "FF" sentinel. Both methods share this field
+ * led by '#'. ReadPmf reads those same field positions back, turning the eight-digit coordinates
+ * into degrees and the direction flag into the "FF" sentinel. Both methods share this field
  * layout, so changing an index in one means changing it in the other.
  */
 using System;
